@@ -1,0 +1,21 @@
+namespace RS08Application
+{
+    using System.Security.Cryptography;
+
+    class ClassUtilsCrypto
+    {
+        /// <summary>
+        /// Returns the 16-byte MD5 digest of the whole array.
+        /// </summary>
+        public byte[] MD5Hash(byte[] data)
+        {
+            MD5 md5 = MD5.Create();
+
+            System.IO.Stream sd = new System.IO.MemoryStream(data);
+
+            byte[] hash = md5.ComputeHash(sd);
+
+            return hash;
+        }
+    }
+}
