@@ -406,13 +406,13 @@ namespace RS08Application
 
                                 // Envia status da gravacao
                                 // ------------------------------------------------------------------------
-                                float f1 = (float)binAddress;
-                                float f2 = (float)file.binaryData[i].address;
-                                float f3 = (float)file.binaryData[i].binary.Length;
+                                double f1 = (double)binAddress;
+                                double f2 = (double)file.binaryData[i].address;
+                                double f3 = (double)file.binaryData[i].binary.Length;
                                 // Progress is measured from the binary's start address. Example:
                                 // after the second 256-byte block of a 600-byte binary,
                                 // (512/600)*100 = 85.3, which is shown as 85.
-                                float result = ((f1 - f2) / f3) * 100;
+                                double result = ((f1 - f2) / f3) * 100;
                                 statusData.percent = (int)result;
                                 // The int cast truncates, so a value just under 100 becomes 99; it
                                 // is shown as 100 instead.

@@ -40,7 +40,18 @@ namespace RS08Application
             this.lblDeviceID = new System.Windows.Forms.Label();
             this.numDeviceID = new System.Windows.Forms.NumericUpDown();
             this.btnRegisters = new System.Windows.Forms.Button();
+            this.grpBoot = new System.Windows.Forms.GroupBox();
+            this.lblFile = new System.Windows.Forms.Label();
+            this.txtFile = new System.Windows.Forms.TextBox();
+            this.btnFile = new System.Windows.Forms.Button();
+            this.btnWrite = new System.Windows.Forms.Button();
+            this.btnReadStatus = new System.Windows.Forms.Button();
+            this.btnRestart = new System.Windows.Forms.Button();
+            this.pbWrite = new System.Windows.Forms.ProgressBar();
+            this.lblBoot = new System.Windows.Forms.Label();
+            this.txtStatus = new System.Windows.Forms.TextBox();
             this.grpSerial.SuspendLayout();
+            this.grpBoot.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numDeviceID)).BeginInit();
             this.SuspendLayout();
             // 
@@ -171,21 +182,120 @@ namespace RS08Application
             this.btnRegisters.UseVisualStyleBackColor = true;
             this.btnRegisters.Click += new System.EventHandler(this.btnRegisters_Click);
             // 
+            // grpBoot
+            // 
+            this.grpBoot.Controls.Add(this.lblFile);
+            this.grpBoot.Controls.Add(this.txtFile);
+            this.grpBoot.Controls.Add(this.btnFile);
+            this.grpBoot.Controls.Add(this.btnWrite);
+            this.grpBoot.Controls.Add(this.btnReadStatus);
+            this.grpBoot.Controls.Add(this.btnRestart);
+            this.grpBoot.Controls.Add(this.pbWrite);
+            this.grpBoot.Controls.Add(this.lblBoot);
+            this.grpBoot.Controls.Add(this.txtStatus);
+            this.grpBoot.Location = new System.Drawing.Point(12, 218);
+            this.grpBoot.Name = "grpBoot";
+            this.grpBoot.Size = new System.Drawing.Size(330, 365);
+            this.grpBoot.TabIndex = 2;
+            this.grpBoot.TabStop = false;
+            this.grpBoot.Text = "Bootloader";
+            // 
+            // lblFile
+            // 
+            this.lblFile.AutoSize = true;
+            this.lblFile.Location = new System.Drawing.Point(10, 25);
+            this.lblFile.Name = "lblFile";
+            this.lblFile.Text = "Arquivo";
+            // 
+            // txtFile
+            // 
+            this.txtFile.Location = new System.Drawing.Point(70, 22);
+            this.txtFile.Name = "txtFile";
+            this.txtFile.Size = new System.Drawing.Size(210, 20);
+            this.txtFile.TabIndex = 0;
+            // 
+            // btnFile
+            // 
+            this.btnFile.Location = new System.Drawing.Point(285, 20);
+            this.btnFile.Name = "btnFile";
+            this.btnFile.Size = new System.Drawing.Size(35, 23);
+            this.btnFile.TabIndex = 1;
+            this.btnFile.Text = "...";
+            this.btnFile.UseVisualStyleBackColor = true;
+            this.btnFile.Click += new System.EventHandler(this.btnFile_Click);
+            // 
+            // btnWrite
+            // 
+            this.btnWrite.Location = new System.Drawing.Point(10, 52);
+            this.btnWrite.Name = "btnWrite";
+            this.btnWrite.Size = new System.Drawing.Size(96, 25);
+            this.btnWrite.TabIndex = 2;
+            this.btnWrite.Text = "Gravar";
+            this.btnWrite.UseVisualStyleBackColor = true;
+            this.btnWrite.Click += new System.EventHandler(this.btnWrite_Click);
+            // 
+            // btnReadStatus
+            // 
+            this.btnReadStatus.Location = new System.Drawing.Point(117, 52);
+            this.btnReadStatus.Name = "btnReadStatus";
+            this.btnReadStatus.Size = new System.Drawing.Size(96, 25);
+            this.btnReadStatus.TabIndex = 3;
+            this.btnReadStatus.Text = "Ler status";
+            this.btnReadStatus.UseVisualStyleBackColor = true;
+            this.btnReadStatus.Click += new System.EventHandler(this.btnReadStatus_Click);
+            // 
+            // btnRestart
+            // 
+            this.btnRestart.Location = new System.Drawing.Point(224, 52);
+            this.btnRestart.Name = "btnRestart";
+            this.btnRestart.Size = new System.Drawing.Size(96, 25);
+            this.btnRestart.TabIndex = 4;
+            this.btnRestart.Text = "Reiniciar";
+            this.btnRestart.UseVisualStyleBackColor = true;
+            this.btnRestart.Click += new System.EventHandler(this.btnRestart_Click);
+            // 
+            // pbWrite
+            // 
+            this.pbWrite.Location = new System.Drawing.Point(10, 85);
+            this.pbWrite.Name = "pbWrite";
+            this.pbWrite.Size = new System.Drawing.Size(310, 20);
+            this.pbWrite.TabIndex = 5;
+            // 
+            // lblBoot
+            // 
+            this.lblBoot.Location = new System.Drawing.Point(10, 110);
+            this.lblBoot.Name = "lblBoot";
+            this.lblBoot.Size = new System.Drawing.Size(310, 32);
+            // 
+            // txtStatus
+            // 
+            this.txtStatus.Location = new System.Drawing.Point(10, 145);
+            this.txtStatus.Multiline = true;
+            this.txtStatus.Name = "txtStatus";
+            this.txtStatus.ReadOnly = true;
+            this.txtStatus.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txtStatus.Size = new System.Drawing.Size(310, 210);
+            this.txtStatus.TabIndex = 6;
+            // 
             // frmXMain
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(354, 222);
+            this.ClientSize = new System.Drawing.Size(354, 595);
             this.Controls.Add(this.grpSerial);
             this.Controls.Add(this.btnRegisters);
+            this.Controls.Add(this.grpBoot);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.Name = "frmXMain";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "RS08Application";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmXMain_FormClosing);
             this.grpSerial.ResumeLayout(false);
             this.grpSerial.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numDeviceID)).EndInit();
+            this.grpBoot.ResumeLayout(false);
+            this.grpBoot.PerformLayout();
             this.ResumeLayout(false);
         }
 
@@ -203,5 +313,15 @@ namespace RS08Application
         private System.Windows.Forms.Label lblDeviceID;
         private System.Windows.Forms.NumericUpDown numDeviceID;
         private System.Windows.Forms.Button btnRegisters;
+        private System.Windows.Forms.GroupBox grpBoot;
+        private System.Windows.Forms.Label lblFile;
+        private System.Windows.Forms.TextBox txtFile;
+        private System.Windows.Forms.Button btnFile;
+        private System.Windows.Forms.Button btnWrite;
+        private System.Windows.Forms.Button btnReadStatus;
+        private System.Windows.Forms.Button btnRestart;
+        private System.Windows.Forms.ProgressBar pbWrite;
+        private System.Windows.Forms.Label lblBoot;
+        private System.Windows.Forms.TextBox txtStatus;
     }
 }

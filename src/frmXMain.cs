@@ -6,6 +6,10 @@ namespace RS08Application
 
     public partial class frmXMain : Form
     {
+        private ClassTaskInterface taskInterface = new ClassTaskInterface();
+        private int binariesNum;
+        private int flashedNum;
+
         public frmXMain()
         {
             InitializeComponent();
@@ -34,6 +38,110 @@ namespace RS08Application
             {
                 frm.ShowDialog(this);
             }
+        }
+
+        // Inicia a sessao do bootloader; false se a anterior ainda nao terminou
+        private bool startInterface()
+        {
+            setMainData();
+            if (taskInterface.start(onInterfaceFail))
+            {
+                return true;
+            }
+            lblBoot.Text = "Aguarde o fim da operação anterior";
+            return false;
+        }
+
+        private void btnFile_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    txtFile.Text = dlg.FileName;
+                }
+            }
+        }
+
+        private void btnWrite_Click(object sender, EventArgs e)
+        {
+            if (startInterface())
+            {
+                flashedNum = 0;
+                pbWrite.Value = 0;
+                lblBoot.Text = "Gravando...";
+                taskInterface.writeFlash(txtFile.Text, onWriteSuccess, onWriteStatus);
+            }
+        }
+
+        private void onWriteStatus(ClassTaskInterface.StatusData data)
+        {
+            binariesNum = data.binariesNum;
+            pbWrite.Value = data.percent;
+            lblBoot.Text = String.Format("Binário {0} de {1}: endereço 0x{2:X8}, {3} bytes ({4}%)",
+                data.writingNum, data.binariesNum, data.binaryAddr, data.binaryLen, data.percent);
+        }
+
+        // Um sucesso por binario; contado aqui, pois o worker reaproveita o StatusData
+        private void onWriteSuccess()
+        {
+            flashedNum++;
+            if (flashedNum == binariesNum)
+            {
+                taskInterface.stop();
+                lblBoot.Text = "Firmware gravado e verificado";
+            }
+        }
+
+        private void btnReadStatus_Click(object sender, EventArgs e)
+        {
+            if (startInterface())
+            {
+                lblBoot.Text = "Lendo status...";
+                taskInterface.readStatus(onReadStatus);
+            }
+        }
+
+        private void onReadStatus(ClassTaskInterface.ReadData data)
+        {
+            taskInterface.stop();
+            lblBoot.Text = "Status lido";
+            txtStatus.Text = String.Format(
+                "Modo: {0}\r\nTipo: {1}\r\nVersão: {2}\r\nChip ID: 0x{3:X8}\r\n" +
+                "Modo de reset: {4}\r\nMotivo do reset: {5}\r\n" +
+                "Resets por software: {6}\r\nResets por WWatchdog: {7}\r\nResets por IWatchdog: {8}\r\n" +
+                "Resets por POR/PDR: {9}\r\nResets por baixo consumo: {10}\r\nResets por option bytes: {11}\r\n" +
+                "Exceção: {12}\r\nStack pointer: 0x{13:X8}\r\nEndereço de execução: 0x{14:X8}",
+                data.devMode, data.devType, data.devVer, data.chipId, data.sysDevMode, data.sysResetReason,
+                data.sysSoftwareRstCnt, data.sysWWatchdogRstCnt, data.sysIWatchdogRstCnt, data.sysPORPDRRstCnt,
+                data.sysLowPowerRstCnt, data.sysOptionByteRstCnt, data.sysExceptionNumber,
+                data.sysStackPinterAddr, data.sysExecutionAddr);
+        }
+
+        private void btnRestart_Click(object sender, EventArgs e)
+        {
+            if (startInterface())
+            {
+                taskInterface.restartDevice(onRestart);
+            }
+        }
+
+        private void onRestart()
+        {
+            taskInterface.stop();
+            lblBoot.Text = "Comando de reinício enviado";
+        }
+
+        // Mensagem nula: o dispositivo nao respondeu
+        private void onInterfaceFail(string error)
+        {
+            taskInterface.stop();
+            lblBoot.Text = error ?? "Erro: O dispositivo não respondeu";
+        }
+
+        private void frmXMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            taskInterface.stop();
         }
     }
 }
