@@ -50,8 +50,23 @@ namespace RS08Application
             this.pbWrite = new System.Windows.Forms.ProgressBar();
             this.lblBoot = new System.Windows.Forms.Label();
             this.txtStatus = new System.Windows.Forms.TextBox();
+            this.grpModbus = new System.Windows.Forms.GroupBox();
+            this.btnConnect = new System.Windows.Forms.Button();
+            this.lblModbus = new System.Windows.Forms.Label();
+            this.dgModbus = new System.Windows.Forms.DataGridView();
+            this.colName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colAddress = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.lblAddress = new System.Windows.Forms.Label();
+            this.numAddress = new System.Windows.Forms.NumericUpDown();
+            this.lblValues = new System.Windows.Forms.Label();
+            this.txtValues = new System.Windows.Forms.TextBox();
+            this.btnSetRegisters = new System.Windows.Forms.Button();
             this.grpSerial.SuspendLayout();
             this.grpBoot.SuspendLayout();
+            this.grpModbus.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dgModbus)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numAddress)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numDeviceID)).BeginInit();
             this.SuspendLayout();
             // 
@@ -277,14 +292,133 @@ namespace RS08Application
             this.txtStatus.Size = new System.Drawing.Size(310, 210);
             this.txtStatus.TabIndex = 6;
             // 
+            // grpModbus
+            // 
+            this.grpModbus.Controls.Add(this.btnConnect);
+            this.grpModbus.Controls.Add(this.lblModbus);
+            this.grpModbus.Controls.Add(this.dgModbus);
+            this.grpModbus.Controls.Add(this.lblAddress);
+            this.grpModbus.Controls.Add(this.numAddress);
+            this.grpModbus.Controls.Add(this.lblValues);
+            this.grpModbus.Controls.Add(this.txtValues);
+            this.grpModbus.Controls.Add(this.btnSetRegisters);
+            this.grpModbus.Location = new System.Drawing.Point(350, 12);
+            this.grpModbus.Name = "grpModbus";
+            this.grpModbus.Size = new System.Drawing.Size(400, 571);
+            this.grpModbus.TabIndex = 3;
+            this.grpModbus.TabStop = false;
+            this.grpModbus.Text = "Modbus";
+            // 
+            // btnConnect
+            // 
+            this.btnConnect.Location = new System.Drawing.Point(10, 20);
+            this.btnConnect.Name = "btnConnect";
+            this.btnConnect.Size = new System.Drawing.Size(100, 25);
+            this.btnConnect.TabIndex = 0;
+            this.btnConnect.Text = "Conectar";
+            this.btnConnect.UseVisualStyleBackColor = true;
+            this.btnConnect.Click += new System.EventHandler(this.btnConnect_Click);
+            // 
+            // lblModbus
+            // 
+            this.lblModbus.Location = new System.Drawing.Point(120, 25);
+            this.lblModbus.Name = "lblModbus";
+            this.lblModbus.Size = new System.Drawing.Size(270, 20);
+            // 
+            // dgModbus
+            // 
+            this.dgModbus.AllowUserToAddRows = false;
+            this.dgModbus.AllowUserToDeleteRows = false;
+            this.dgModbus.AllowUserToResizeRows = false;
+            this.dgModbus.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dgModbus.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgModbus.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.colName,
+            this.colAddress,
+            this.colValue});
+            this.dgModbus.Location = new System.Drawing.Point(10, 52);
+            this.dgModbus.MultiSelect = false;
+            this.dgModbus.Name = "dgModbus";
+            this.dgModbus.ReadOnly = true;
+            this.dgModbus.RowHeadersVisible = false;
+            this.dgModbus.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgModbus.Size = new System.Drawing.Size(380, 400);
+            this.dgModbus.TabIndex = 1;
+            // 
+            // colName
+            // 
+            this.colName.HeaderText = "Registrador";
+            this.colName.Name = "colName";
+            this.colName.ReadOnly = true;
+            this.colName.Width = 200;
+            // 
+            // colAddress
+            // 
+            this.colAddress.HeaderText = "Endereço";
+            this.colAddress.Name = "colAddress";
+            this.colAddress.ReadOnly = true;
+            this.colAddress.Width = 70;
+            // 
+            // colValue
+            // 
+            this.colValue.HeaderText = "Valor";
+            this.colValue.Name = "colValue";
+            this.colValue.ReadOnly = true;
+            this.colValue.Width = 80;
+            // 
+            // lblAddress
+            // 
+            this.lblAddress.AutoSize = true;
+            this.lblAddress.Location = new System.Drawing.Point(10, 465);
+            this.lblAddress.Name = "lblAddress";
+            this.lblAddress.Text = "Endereço";
+            // 
+            // numAddress
+            // 
+            this.numAddress.Location = new System.Drawing.Point(80, 463);
+            this.numAddress.Maximum = new decimal(new int[] {
+            119,
+            0,
+            0,
+            0});
+            this.numAddress.Name = "numAddress";
+            this.numAddress.Size = new System.Drawing.Size(60, 20);
+            this.numAddress.TabIndex = 2;
+            // 
+            // lblValues
+            // 
+            this.lblValues.AutoSize = true;
+            this.lblValues.Location = new System.Drawing.Point(10, 492);
+            this.lblValues.Name = "lblValues";
+            this.lblValues.Text = "Valores";
+            // 
+            // txtValues
+            // 
+            this.txtValues.Location = new System.Drawing.Point(80, 489);
+            this.txtValues.Name = "txtValues";
+            this.txtValues.Size = new System.Drawing.Size(310, 20);
+            this.txtValues.TabIndex = 3;
+            // 
+            // btnSetRegisters
+            // 
+            this.btnSetRegisters.Enabled = false;
+            this.btnSetRegisters.Location = new System.Drawing.Point(10, 520);
+            this.btnSetRegisters.Name = "btnSetRegisters";
+            this.btnSetRegisters.Size = new System.Drawing.Size(100, 25);
+            this.btnSetRegisters.TabIndex = 4;
+            this.btnSetRegisters.Text = "Escrever";
+            this.btnSetRegisters.UseVisualStyleBackColor = true;
+            this.btnSetRegisters.Click += new System.EventHandler(this.btnSetRegisters_Click);
+            // 
             // frmXMain
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(354, 595);
+            this.ClientSize = new System.Drawing.Size(762, 595);
             this.Controls.Add(this.grpSerial);
             this.Controls.Add(this.btnRegisters);
             this.Controls.Add(this.grpBoot);
+            this.Controls.Add(this.grpModbus);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.Name = "frmXMain";
@@ -296,6 +430,10 @@ namespace RS08Application
             ((System.ComponentModel.ISupportInitialize)(this.numDeviceID)).EndInit();
             this.grpBoot.ResumeLayout(false);
             this.grpBoot.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dgModbus)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numAddress)).EndInit();
+            this.grpModbus.ResumeLayout(false);
+            this.grpModbus.PerformLayout();
             this.ResumeLayout(false);
         }
 
@@ -323,5 +461,17 @@ namespace RS08Application
         private System.Windows.Forms.ProgressBar pbWrite;
         private System.Windows.Forms.Label lblBoot;
         private System.Windows.Forms.TextBox txtStatus;
+        private System.Windows.Forms.GroupBox grpModbus;
+        private System.Windows.Forms.Button btnConnect;
+        private System.Windows.Forms.Label lblModbus;
+        private System.Windows.Forms.DataGridView dgModbus;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colAddress;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colValue;
+        private System.Windows.Forms.Label lblAddress;
+        private System.Windows.Forms.NumericUpDown numAddress;
+        private System.Windows.Forms.Label lblValues;
+        private System.Windows.Forms.TextBox txtValues;
+        private System.Windows.Forms.Button btnSetRegisters;
     }
 }

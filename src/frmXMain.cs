@@ -7,6 +7,8 @@ namespace RS08Application
     public partial class frmXMain : Form
     {
         private ClassTaskInterface taskInterface = new ClassTaskInterface();
+        private ClassTaskModbus taskModbus = new ClassTaskModbus();
+        private bool modbusConnected = false;
         private int binariesNum;
         private int flashedNum;
 
@@ -19,6 +21,16 @@ namespace RS08Application
             cbParity.SelectedItem = ClassData.MainData.serialParity.ToString();
             cbStopBits.SelectedItem = ClassData.MainData.serialStopBits.ToString();
             numDeviceID.Value = ClassData.MainData.modbusDeviceID;
+            loadRegisters();
+        }
+
+        // Uma linha por registrador, nomeada como em frmRegisters
+        private void loadRegisters()
+        {
+            for (int i = 0; i < 0x78; i++)
+            {
+                dgModbus.Rows.Add(Enum.GetName(typeof(ClassData.RegisterMap), i), i, null);
+            }
         }
 
         // Copia a configuracao da janela antes de iniciar uma sessao
@@ -139,9 +151,83 @@ namespace RS08Application
             lblBoot.Text = error ?? "Erro: O dispositivo não respondeu";
         }
 
+        // As duas sessoes usam a mesma porta
+        private void setModbusConnected(bool connected)
+        {
+            modbusConnected = connected;
+            btnConnect.Text = connected ? "Desconectar" : "Conectar";
+            grpSerial.Enabled = !connected;
+            btnWrite.Enabled = !connected;
+            btnReadStatus.Enabled = !connected;
+            btnRestart.Enabled = !connected;
+            btnSetRegisters.Enabled = connected;
+        }
+
+        private void btnConnect_Click(object sender, EventArgs e)
+        {
+            if (modbusConnected)
+            {
+                taskModbus.stop();
+                setModbusConnected(false);
+                lblModbus.Text = "";
+                return;
+            }
+            setMainData();
+            if (taskModbus.start(onModbusFail) && taskModbus.getRegisters(onModbusGet))
+            {
+                setModbusConnected(true);
+                lblModbus.Text = "Conectado";
+            }
+            else
+            {
+                lblModbus.Text = "Aguarde o fim da operação anterior";
+            }
+        }
+
+        private void onModbusGet(UInt16[] regs)
+        {
+            for (int i = 0; i < regs.Length; i++)
+            {
+                dgModbus.Rows[i].Cells[2].Value = regs[i];
+            }
+        }
+
+        private void btnSetRegisters_Click(object sender, EventArgs e)
+        {
+            string[] items = txtValues.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            UInt16[] values = new UInt16[items.Length];
+            for (int i = 0; i < items.Length; i++)
+            {
+                if (!UInt16.TryParse(items[i], out values[i]))
+                {
+                    MessageBox.Show("Valor inválido: " + items[i] + " (de 0 a 65535)", "ERRO");
+                    return;
+                }
+            }
+            taskModbus.setRegisters((UInt16)numAddress.Value, (UInt16)values.Length, values, onModbusSet);
+        }
+
+        private void onModbusSet()
+        {
+            lblModbus.Text = "Registradores escritos";
+        }
+
+        // Mensagem nula: falha de leitura ou escrita; com texto, a porta nao abriu e a sessao terminou
+        private void onModbusFail(String fail)
+        {
+            if (fail == null)
+            {
+                lblModbus.Text = "Falha na comunicação Modbus (" + DateTime.Now.ToLongTimeString() + ")";
+                return;
+            }
+            setModbusConnected(false);
+            lblModbus.Text = fail;
+        }
+
         private void frmXMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             taskInterface.stop();
+            taskModbus.stop();
         }
     }
 }
