@@ -9,8 +9,6 @@ namespace RS08Application.Tests
         [Fact]
         public void listsEveryAddressWithItsRegisterName()
         {
-            // Sem trocar o contexto do xunit pelo da janela
-            WindowsFormsSynchronizationContext.AutoInstall = false;
             using (frmRegisters frm = new frmRegisters())
             {
                 DataGridView grid = (DataGridView)frm.Controls["dgRegisters"];
