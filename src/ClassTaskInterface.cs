@@ -70,6 +70,12 @@ namespace RS08Application
             public UInt32 binaryAddr;
             public UInt32 binaryLen;
             public int percent;
+
+            // Cada relatorio leva uma copia, pois o worker segue alterando o original
+            public StatusData copy()
+            {
+                return (StatusData)MemberwiseClone();
+            }
         }
         
 
@@ -322,7 +328,7 @@ namespace RS08Application
                         statusData.percent = 0;
                         statusData.binaryAddr = 0;
                         statusData.writingNum = 0;
-                        bgWorker.ReportProgress(REPORT_STATUS, statusData);
+                        bgWorker.ReportProgress(REPORT_STATUS, statusData.copy());
                         // ------------------------------------------------------------------------
 
                         for (int i = 0; i < file.binaryData.Count; i++)  // Pega todos binarios 
@@ -339,7 +345,7 @@ namespace RS08Application
                             statusData.binaryAddr = file.binaryData[i].address;
                             statusData.binaryLen = (UInt32)file.binaryData[i].binary.Length;
                             statusData.writingNum = i + 1;
-                            bgWorker.ReportProgress(REPORT_STATUS, statusData);
+                            bgWorker.ReportProgress(REPORT_STATUS, statusData.copy());
                             // ------------------------------------------------------------------------
 
                             // Pega um binario e envia em partes
@@ -417,7 +423,7 @@ namespace RS08Application
                                 // The int cast truncates, so a value just under 100 becomes 99; it
                                 // is shown as 100 instead.
                                 if (statusData.percent == 99) statusData.percent = 100;
-                                bgWorker.ReportProgress(REPORT_STATUS, statusData);
+                                bgWorker.ReportProgress(REPORT_STATUS, statusData.copy());
                                 // ------------------------------------------------------------------------
 
                             }
@@ -596,10 +602,8 @@ namespace RS08Application
                             continue;
                         }
 
-                        // Byte 2 packs two 4-bit fields: the low nibble is the mode and the high
-                        // nibble is the reset reason. Example: 0x31 gives mode 1 and reason 3.
-                        readData.sysDevMode             = (UInt16)(buffer[2] & 0x0F);
-                        readData.sysResetReason         = (UInt16)((buffer[2] >> 4) & 0x0F);
+                        readData.sysDevMode             = buffer[1];
+                        readData.sysResetReason         = buffer[2];
                         readData.sysSoftwareRstCnt      = buffer[3];
                         readData.sysWWatchdogRstCnt     = buffer[4];
                         readData.sysIWatchdogRstCnt     = buffer[5];

@@ -303,8 +303,9 @@ namespace RS08Application
                     {
                         Int32 k = 0;
                         setRegistersFlag = false;
-                        // An empty or null register list is not sent and is reported as a failure.
-                        if (slaveRegs == null || slaveRegs.Length == 0 || slaveRegs.Length >= 126)
+                        // An empty or null list, or one over the 123 registers whose packet fits the
+                        // buffer, is not sent and is reported as a failure.
+                        if (slaveRegs == null || slaveRegs.Length == 0 || slaveRegs.Length >= 124)
                         {
                             fail = true;
                         }
@@ -376,7 +377,7 @@ namespace RS08Application
                         }
                         // Notifica um sucesso
                         // ------------------------------------------------------------------------
-                        bgWorker.ReportProgress(REPORT_GET, regs);
+                        bgWorker.ReportProgress(REPORT_GET, regs.Clone());
                         // ------------------------------------------------------------------------
                     }
                 }

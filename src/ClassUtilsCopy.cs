@@ -116,9 +116,9 @@ namespace RS08Application
         public static ushort bytesToUint16(byte[] value, int position)
         {
             ushort res = 0;
-            int ptr = 3 + position;
+            int ptr = 1 + position;
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < 2; i++)
             {
                 res <<= 8;
                 res += (ushort)(value[ptr] & 0xFF);

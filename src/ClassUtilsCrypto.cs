@@ -9,13 +9,13 @@ namespace RS08Application
         /// </summary>
         public byte[] MD5Hash(byte[] data)
         {
-            MD5 md5 = MD5.Create();
+            using (MD5 md5 = MD5.Create())
+            using (System.IO.Stream sd = new System.IO.MemoryStream(data))
+            {
+                byte[] hash = md5.ComputeHash(sd);
 
-            System.IO.Stream sd = new System.IO.MemoryStream(data);
-
-            byte[] hash = md5.ComputeHash(sd);
-
-            return hash;
+                return hash;
+            }
         }
     }
 }

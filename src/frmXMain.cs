@@ -94,7 +94,7 @@ namespace RS08Application
                 data.writingNum, data.binariesNum, data.binaryAddr, data.binaryLen, data.percent);
         }
 
-        // Um sucesso por binario; contado aqui, pois o worker reaproveita o StatusData
+        // Um sucesso por binario
         private void onWriteSuccess()
         {
             flashedNum++;

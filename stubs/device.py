@@ -64,7 +64,7 @@ class Board:
             self.mode = MODE_BINGRAM
             return None
         if cmd == 0xB0 and crc_ok:
-            return self.packet([cmd, 0, (self.mode & 0x0F) | (self.reason << 4)] + self.counters +
+            return self.packet([cmd, self.mode, self.reason] + self.counters +
                                [0] + list(struct.pack('<II', 0, 0)))
         if cmd == 0xA2 and len(frame) >= 10:
             addr, size = struct.unpack('<II', frame[1:9])

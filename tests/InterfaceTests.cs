@@ -104,6 +104,8 @@ namespace RS08Application.Tests
             Assert.True(restarted);
             ClassTaskInterface.ReadData after = readStatus();
             Assert.Equal(softwareResets + 1, after.sysSoftwareRstCnt);
+            Assert.Equal(2, after.sysDevMode);
+            Assert.Equal(1, after.sysResetReason);
         }
 
         [Fact]
@@ -120,6 +122,11 @@ namespace RS08Application.Tests
             {
                 Assert.Equal(ClassUtilsBinary.FileError.INVALID_FILE, ClassUtilsBinary.getBinaries(file, Board.DEVICE_TYPE).fileError);
             }
+            // Arquivo so com o cabecalho: o tipo ocupa os dois ultimos bytes antes do checksum
+            string header = Path.GetTempFileName();
+            files.Add(header);
+            File.WriteAllBytes(header, new byte[] { 0xED, 0x99, 0x09, 0xEF ^ 0xED ^ 0x99 ^ 0x09 });
+            Assert.Equal(ClassUtilsBinary.FileError.INVALID_TYPE, ClassUtilsBinary.getBinaries(header, Board.DEVICE_TYPE).fileError);
         }
     }
 }
