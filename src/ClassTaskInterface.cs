@@ -412,13 +412,10 @@ namespace RS08Application
 
                                 // Envia status da gravacao
                                 // ------------------------------------------------------------------------
-                                double f1 = (double)binAddress;
-                                double f2 = (double)file.binaryData[i].address;
-                                double f3 = (double)file.binaryData[i].binary.Length;
                                 // Progress is measured from the binary's start address. Example:
                                 // after the second 256-byte block of a 600-byte binary,
                                 // (512/600)*100 = 85.3, which is shown as 85.
-                                double result = ((f1 - f2) / f3) * 100;
+                                double result = (((double)binAddress - file.binaryData[i].address) / file.binaryData[i].binary.Length) * 100;
                                 statusData.percent = (int)result;
                                 // The int cast truncates, so a value just under 100 becomes 99; it
                                 // is shown as 100 instead.
@@ -613,7 +610,7 @@ namespace RS08Application
                         // The exception number is a signed byte widened to Int16 by hand. Example:
                         // 0xF3 becomes -13, while 0x0F stays 15.
                         if((buffer[9] & 0x80) == 0)
-                            readData.sysExceptionNumber     = (Int16)buffer[9];
+                            readData.sysExceptionNumber     = buffer[9];
                         else
                             readData.sysExceptionNumber = (Int16)((buffer[9]) | (0xFF << 8));
                         readData.sysStackPinterAddr     = ClassUtilsCopy.bytesToUint32(buffer, 10);

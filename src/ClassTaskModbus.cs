@@ -341,7 +341,7 @@ namespace RS08Application
                             else
                             {
                                 crc = calculateCRC(buffer, 0, 6);
-                                check = (UInt16)(((UInt16)buffer[7] << 8) | ((UInt16)buffer[6] << 0));
+                                check = (UInt16)((buffer[7] << 8) | (buffer[6] << 0));
                                 if (crc != check)
                                 {
                                     fail = true;

@@ -47,7 +47,6 @@ namespace RS08Application
 
                 if (!fs.CanRead) return r;
 
-                uint fileLength = (uint)fs.Length;
                 byte[] file = new byte[fs.Length];
 
                 for (int i = 0; i < fs.Length; i++) file[i] = (byte)fs.ReadByte();

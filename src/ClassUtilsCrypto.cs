@@ -12,9 +12,7 @@ namespace RS08Application
             using (MD5 md5 = MD5.Create())
             using (System.IO.Stream sd = new System.IO.MemoryStream(data))
             {
-                byte[] hash = md5.ComputeHash(sd);
-
-                return hash;
+                return md5.ComputeHash(sd);
             }
         }
     }
