@@ -361,7 +361,7 @@ namespace RS08Application
                         // matches the size of regs.
                         count = 120;
                         length = createModbusF03Packet(buffer, ClassData.MainData.modbusDeviceID, addr, count);
-                        uart.Write(buffer, 0, 8);                       // Envia
+                        uart.Write(buffer, 0, length);                  // Envia
                         waitSerialBytesTimeout(uart, 50);               // Espera resposta
                         length = uart.Read(buffer, 0, buffer.Length);   // Recebe resposta
                         if (length == 0)
